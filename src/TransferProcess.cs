@@ -86,6 +86,8 @@ namespace TransferData
             // local.
             GetTransferBills mGetTransferData = new GetTransferBills();
             mBillTranSfer = new BillTransfer();
+            mBillTranSfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
+            mBillTranSfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
 
             try
             {
