@@ -11,7 +11,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TransferData;
-using TransferData.BLL;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -50,11 +49,6 @@ static class Env
             };
             closer.Start();
         }
-    }
-
-    public static object Scalar(string conn, string sql)
-    {
-        return SqlHelper.ExecuteScalar(conn, sql);
     }
 
     public static void Call(object target, string handler)

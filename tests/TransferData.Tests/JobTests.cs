@@ -12,6 +12,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using TransferData;
+using TransferData.BLL;
 using Xunit;
 
 public class JobTests
@@ -154,10 +155,10 @@ public class JobTests
     {
         BillTransfer transfer = new BillTransfer { SourceConnectionString = Env.Original, TargetConnectionString = Env.Backup };
         transfer.ImportABill(new Guid("11111111-0000-0000-0000-000000000004"));
-        Assert.Equal("03", Env.Scalar(Env.Backup, "SELECT h.No FROM Meal_Bills b JOIN BusinessHours h ON h.Id = b.BusinessHourId").ToString());
-        Assert.Equal(DBNull.Value, Env.Scalar(Env.Backup, "SELECT MemberId FROM Meal_Bills WHERE No = 'A004'"));
-        Assert.Equal("会员卡", Env.Scalar(Env.Backup, "SELECT m.PaymentMethodName FROM Meal_PaymentList p JOIN PaymentMethods m ON m.Id = p.PaymentMethodId").ToString());
-        Assert.Equal("2026122000001", Env.Scalar(Env.Backup, "SELECT SerialNo FROM Meal_BalanceSerialNo").ToString());
+        Assert.Equal("03", SqlHelper.ExecuteScalar(Env.Backup, "SELECT h.No FROM Meal_Bills b JOIN BusinessHours h ON h.Id = b.BusinessHourId").ToString());
+        Assert.Equal(DBNull.Value, SqlHelper.ExecuteScalar(Env.Backup, "SELECT MemberId FROM Meal_Bills WHERE No = 'A004'"));
+        Assert.Equal("会员卡", SqlHelper.ExecuteScalar(Env.Backup, "SELECT m.PaymentMethodName FROM Meal_PaymentList p JOIN PaymentMethods m ON m.Id = p.PaymentMethodId").ToString());
+        Assert.Equal("2026122000001", SqlHelper.ExecuteScalar(Env.Backup, "SELECT SerialNo FROM Meal_BalanceSerialNo").ToString());
     }
 
     [Fact]

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using TransferData;
+using TransferData.BLL;
 using TransferData.DAL;
 using Xunit;
 
@@ -85,7 +86,7 @@ public class RuleTests
         AutoResetEvent done = new AutoResetEvent(false);
         TransferProcess.TransferDataProcess(done);
         Assert.True(done.WaitOne(0));
-        Assert.Equal(0L, Convert.ToInt64(Env.Scalar(Env.Backup, "SELECT COUNT(*) FROM Meal_Bills")));
+        Assert.Equal(0L, Convert.ToInt64(SqlHelper.ExecuteScalar(Env.Backup, "SELECT COUNT(*) FROM Meal_Bills")));
     }
 
     [Fact]
@@ -108,9 +109,9 @@ public class RuleTests
         transfer.ImportABill(new Guid("11111111-0000-0000-0000-000000000001"));
         transfer.ImportABill(new Guid("11111111-0000-0000-0000-000000000001"));
         transfer.ImportABill(Guid.NewGuid());
-        Assert.Equal(1L, Convert.ToInt64(Env.Scalar(Env.Backup, "SELECT COUNT(*) FROM Meal_Bills")));
-        Assert.Equal("5", Env.Scalar(Env.Backup, "SELECT PaymentMethodId FROM Meal_PaymentList").ToString());
-        Assert.Equal(1L, Convert.ToInt64(Env.Scalar(Env.Backup, "SELECT COUNT(*) FROM PaymentMethods")));
+        Assert.Equal(1L, Convert.ToInt64(SqlHelper.ExecuteScalar(Env.Backup, "SELECT COUNT(*) FROM Meal_Bills")));
+        Assert.Equal("5", SqlHelper.ExecuteScalar(Env.Backup, "SELECT PaymentMethodId FROM Meal_PaymentList").ToString());
+        Assert.Equal(1L, Convert.ToInt64(SqlHelper.ExecuteScalar(Env.Backup, "SELECT COUNT(*) FROM PaymentMethods")));
     }
 
     [Fact]
@@ -119,9 +120,9 @@ public class RuleTests
         BillTransfer transfer = Transfer();
         transfer.ImportABill(new Guid("11111111-0000-0000-0000-000000000001"));
         transfer.ImportABill(new Guid("11111111-0000-0000-0000-000000000009"));
-        Assert.Equal("2026121900001", Env.Scalar(Env.Backup, "SELECT MIN(SerialNo) FROM Meal_BalanceSerialNo").ToString());
+        Assert.Equal("2026121900001", SqlHelper.ExecuteScalar(Env.Backup, "SELECT MIN(SerialNo) FROM Meal_BalanceSerialNo").ToString());
         transfer.DeleteBusinessOneDay(Env.Day);
-        Assert.Equal(1L, Convert.ToInt64(Env.Scalar(Env.Backup, "SELECT COUNT(*) FROM Meal_PaymentList")));
+        Assert.Equal(1L, Convert.ToInt64(SqlHelper.ExecuteScalar(Env.Backup, "SELECT COUNT(*) FROM Meal_PaymentList")));
         Assert.Equal("H001", Nos(new GetTransferBills().GetBackupBills(Env.Day.AddDays(-1))));
     }
 
@@ -131,7 +132,7 @@ public class RuleTests
         FrmManualOperation form = Env.Show(new FrmManualOperation());
         Env.Call(form, "btnManualTranfer_Click");
         Assert.Equal("数据转移成功", Env.Messages.Last());
-        Assert.Equal(0L, Convert.ToInt64(Env.Scalar(Env.Backup, "SELECT COUNT(*) FROM Meal_Bills")));
+        Assert.Equal(0L, Convert.ToInt64(SqlHelper.ExecuteScalar(Env.Backup, "SELECT COUNT(*) FROM Meal_Bills")));
         form.Close();
     }
 }
