@@ -11,8 +11,8 @@ namespace TransferData
 {
     public class BillTransfer
     {
-        private string mSourceConnectionString = "Data Source=192.168.167.68;User id=sa;Pwd=;Initial Catalog=sunrise5";
-        private string mTargetConnectionString = "Data Source=192.168.167.68;User id=sa;Pwd=;Initial Catalog=sunrise5Im";
+        private string mSourceConnectionString = CommonMethod.OriginalSqlConnection;
+        private string mTargetConnectionString = CommonMethod.BackupSqlConnection;
         private string mBillBusinessDate = string.Empty;
         private ImportDataSet.ImportTableDataTable mImDT = new ImportDataSet.ImportTableDataTable();
         public string SourceConnectionString
@@ -77,10 +77,12 @@ namespace TransferData
                     }
                     catch
                     {
+                        sr.Close();
                         throw new Exception("账单关系表错误");
                     }
                 }
             }
+            sr.Close();
         }
 
         /// <summary>
@@ -263,7 +265,7 @@ namespace TransferData
                         if(druinkey["ColumnName"].ToString() =="No")
                         {
                             string newNo = string.Empty;
-                            bool req = CheckTableNo(mTableName, mDr[druinkey["ColumnName"].ToString()].ToString(), out newNo);
+                            bool req = CheckTableNo(wzTableName, mDr[druinkey["ColumnName"].ToString()].ToString(), out newNo);
                             if (req)
                             {
                                 mDr[druinkey["ColumnName"].ToString()] = newNo;
@@ -272,7 +274,7 @@ namespace TransferData
                         else
                         {
                             string unKey = mDr[druinkey["ColumnName"].ToString()].ToString();
-                            checkSql = CreateQueryString(mTableName, druinkey["ColumnName"].ToString(), unKey, false);
+                            checkSql = CreateQueryString(wzTableName, druinkey["ColumnName"].ToString(), unKey, false);
                             ds = SqlHelper.ExecuteDataSet(mTargetConnectionString, checkSql);
                             if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
                             {
@@ -324,10 +326,10 @@ namespace TransferData
                     }
                     else if(wzTableName.Contains("Meal_Bills") &&dc.ColumnName.Contains("BusinessDate"))
                     {
-                        mBillBusinessDate = mDr[dc.ColumnName].ToString();
-                        nInsertSql = nInsertSql + "'" + mDr[dc.ColumnName].ToString() + "',";
+                        mBillBusinessDate = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy-MM-ddTHH:mm:ss.fff}", mDr[dc.ColumnName]);
+                        nInsertSql = nInsertSql + "'" + mBillBusinessDate + "',";
                     }
-                    else if (wzTableName.Contains("Meal_Bills") && dc.ColumnName.ToUpper().Contains("NO"))
+                    else if (wzTableName.Contains("Meal_Bills") && dc.ColumnName.ToUpper() == "NO")
                     {
                         string no = GetBalanceSerialNo(mBillBusinessDate);
                         nInsertSql = nInsertSql + "'" + no + "',";
@@ -356,7 +358,7 @@ namespace TransferData
                                 nInsertSql = nInsertSql + mDr[dc.ColumnName].ToString() + ",";
                                 break;
                             case "System.DateTime":
-                                nInsertSql = nInsertSql + "'" + mDr[dc.ColumnName].ToString() + "',";
+                                nInsertSql = nInsertSql + "'" + ((DateTime)mDr[dc.ColumnName]).ToString("yyyy-MM-ddTHH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "',";
                                 break;
                             // Booleans are written as 1 or 0. DBNull and any type not listed here,
                             // such as Int64 or Double, are written as NULL.

@@ -53,11 +53,11 @@ namespace TransferData
             }
         }
         /// <summary>
-        /// These defaults hold until the properties are set. The source is only read, while the
-        /// target receives the inserts and the delete script.
+        /// Until the properties are set, the settings' connections are used. The source is only
+        /// read, while the target receives the inserts and the delete script.
         /// </summary>
-        private string mSourceConnectionString = "Data Source=192.168.167.68;User id=sa;Pwd=;Initial Catalog=sunrise5";
-        private string mTargetConnectionString = "Data Source=192.168.167.68;User id=sa;Pwd=;Initial Catalog=sunrise5Im";
+        private string mSourceConnectionString = CommonMethod.OriginalSqlConnection;
+        private string mTargetConnectionString = CommonMethod.BackupSqlConnection;
         /// <summary>
         /// Holds the business date of the last Meal_BalanceSerialNo's parent bill row that
         /// ImportData wrote, and is empty until then. GetBalanceSerialNo converts it with
@@ -113,12 +113,14 @@ namespace TransferData
                     }
                     catch
                     {
+                        sReader.Close();
                         // Any parsing failure, including a line with fewer than five fields,
                         // replaces the error with this single message and stops construction.
                         throw new Exception("账单关系表错误");
                     }
                 }
             }
+            sReader.Close();
         }
 
         /// <summary>
@@ -342,7 +344,7 @@ namespace TransferData
                         {
                             //如果检查出来外键中有单号的存在，那么便需要将单号特殊处理
                             string mNewNo = string.Empty;
-                            bool isChangeNo = CheckTableNo(mTableName, mRow[mRemiaRow["ColumnName"].ToString()].ToString(), out mNewNo);
+                            bool isChangeNo = CheckTableNo(mSourceTableName, mRow[mRemiaRow["ColumnName"].ToString()].ToString(), out mNewNo);
                             if (isChangeNo)
                             {
                                 mRow[mRemiaRow["ColumnName"].ToString()] = mNewNo;
@@ -356,8 +358,8 @@ namespace TransferData
                             // Any other unique key already present in the target ends this import
                             // early: the found row's Id is returned with 1 and nothing is
                             // inserted, so the caller links to the existing row. The lookup uses
-                            // mTableName exactly as passed, without a prefix.
-                            strSqlSource = CreateQueryString(mTableName, mRemiaRow["ColumnName"].ToString(), checkValue, false);
+                            // the same table name as the insert.
+                            strSqlSource = CreateQueryString(mSourceTableName, mRemiaRow["ColumnName"].ToString(), checkValue, false);
                             mDs = SqlHelper.ExecuteDataSet(mTargetConnectionString, strSqlSource);
                             if (mDs != null && mDs.Tables != null && mDs.Tables.Count > 0)
                             {
@@ -406,14 +408,14 @@ namespace TransferData
                     // when their serial numbers are generated.
                     if (mSourceTableName.Contains("Meal_Bills") && mCol.ColumnName.Contains("BusinessDate"))
                     {
-                        mBillBusinessDate = mRow[mCol.ColumnName].ToString();
-                        subInsertString = subInsertString + "'" + mRow[mCol.ColumnName].ToString() + "',";
+                        mBillBusinessDate = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy-MM-ddTHH:mm:ss.fff}", mRow[mCol.ColumnName]);
+                        subInsertString = subInsertString + "'" + mBillBusinessDate + "',";
                         continue;
                     }
                     // Values are rendered by runtime type. Guid, DateTime and escaped strings are
                     // quoted; integers, Decimal and Byte are written bare; Boolean becomes 1 or 0;
                     // DBNull and any unlisted type, such as a byte array, become NULL. DateTime
-                    // and Decimal use ToString in the current culture.
+                    // is written in ISO 8601 form with milliseconds, Decimal with ToString.
                     switch (mRow[mCol.ColumnName].GetType().FullName)
                     {
                         case "System.Guid":
@@ -429,7 +431,7 @@ namespace TransferData
                             subInsertString = subInsertString + mRow[mCol.ColumnName].ToString() + ",";
                             continue;
                         case "System.DateTime":
-                            subInsertString = subInsertString + "'" + mRow[mCol.ColumnName].ToString() + "',";
+                            subInsertString = subInsertString + "'" + ((DateTime)mRow[mCol.ColumnName]).ToString("yyyy-MM-ddTHH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "',";
                             continue;
                         case "System.Boolean":
                             if ((bool)mRow[mCol.ColumnName])

@@ -45,12 +45,13 @@ namespace TransferData
         private string payMethodsId = "";
         /// <summary>
         /// Each period is queried with inclusive BETWEEN on these bounds, so a bill paid exactly at
-        /// 08:00 or 16:00 falls into two periods, and a bill paid after 23:59:00 falls into none.
+        /// 08:00 or 16:00 falls into two periods. The last period ends at the day's last
+        /// millisecond that SQL Server's datetime holds.
         /// </summary>
         private string FristTime = "00:00";
         private string SeconTime = "08:00";
         private string ThirdTime = "16:00";
-        private string FourthTime = "23:59";
+        private string FourthTime = "23:59:59.997";
 
         /// <summary>
         /// 获取自动转移的账单
@@ -76,9 +77,8 @@ namespace TransferData
             if (limitationSettingType == 1)
             {
                 // The day total uses the range 0 to 100000 and empty method and invoice filters.
-                // The end bound is the day's last second, written with the current culture's
-                // default DateTime format.
-                GetBillsByBusinessHour(Paydatetime.ToString("yyyy-MM-dd"), Paydatetime.ToString("yyyy-MM-dd"), Convert.ToDateTime(Paydatetime.ToString("yyyy-MM-dd")).AddDays(1).AddSeconds(-1).ToString(), 0, 100000, "", "", "All");
+                // The end bound is the day's last second, written as yyyy-MM-dd HH:mm:ss.
+                GetBillsByBusinessHour(Paydatetime.ToString("yyyy-MM-dd"), Paydatetime.ToString("yyyy-MM-dd"), Convert.ToDateTime(Paydatetime.ToString("yyyy-MM-dd")).AddDays(1).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), 0, 100000, "", "", "All");
                 if (SumPayAmount == 0)
                 {
                     percentageValue = 0;
@@ -153,6 +153,7 @@ namespace TransferData
                                 ) b ON a.Id = b.Id
                     WHERE   a.PayDatetime IS NOT NULL
                             AND a.BusinessDate = @BusinessDate
+                            AND a.PayDatetime BETWEEN @BeginTime AND @EndTime
                             AND a.PayAmount BETWEEN @PayLow AND @PayHigh AND b.id IS NULL";
 
             // The invoice filter is appended to each SELECT of the UNION ALL separately, because
@@ -269,6 +270,7 @@ namespace TransferData
         {
             ds.Tables.Clear();
             dstable.Clear();
+            dstable.Columns.Clear();
             dstable.Columns.Add("Id");
             dstable.Columns.Add("No");
             dstable.Columns.Add("PayAmount");
@@ -371,7 +373,7 @@ namespace TransferData
             da.Fill(ds);
             // MIN over an empty table still returns one NULL row, which ToString gives as "". That
             // is why an empty history table falls back to the current table. If both tables are
-            // empty, Convert.ToDateTime throws.
+            // empty, today is returned.
             if (ds.Tables[0].Rows[0][0].ToString() == "")
             {
                 ds.Tables.Clear();
@@ -380,6 +382,8 @@ namespace TransferData
                 da.Fill(ds);
             }
             string FirstTransferDate = ds.Tables[0].Rows[0][0].ToString();
+            if (FirstTransferDate == "")
+                return DateTime.Today.ToString("yyyy-MM-dd");
             return (Convert.ToDateTime(FirstTransferDate)).ToString("yyyy-MM-dd");
         }
 
@@ -414,21 +418,22 @@ namespace TransferData
         {
             ds.Tables.Clear();
             List<SqlParameter> parameters = new List<SqlParameter>();
-            parameters.Add(new SqlParameter("@BusinessDate", begin.ToString()));
+            parameters.Add(new SqlParameter("@BusinessDate", begin.ToString("yyyy-MM-dd")));
             parameters.Add(new SqlParameter("@PayAmountLow", payAmountLow));
             parameters.Add(new SqlParameter("@PayAmountHigh", payAmountHigh));
             string payMethodParams = AddPayMethodParameters(parameters, payMethods);
-            // Here NOT IN is tested on each joined payment row. A bill with one excluded and one
-            // other payment still shows up through the other row, and DISTINCT then collapses it
-            // to one row. A bill with no payment rows has a NULL method, so NOT IN is not true and
+            // A bill with any excluded payment is left out by the NOT IN subquery. DISTINCT
+            // collapses the rows the join gives a bill with several payments. A bill with no payment rows has a NULL method, so NOT IN is not true and
             // the bill is left out. In this table only checked-out bills are returned.
             sqlStr = "SELECT DISTINCT a.Id,a.No,a.PayAmount,a.PayDatetime FROM dbo.Meal_Bills a LEFT JOIN dbo.Meal_PaymentList b ON a.Id = b.BillId WHERE a.IsCheckedOut = 1 AND a.BusinessDate = @BusinessDate AND a.PayAmount BETWEEN @PayAmountLow AND @PayAmountHigh AND b.PaymentMethodId NOT IN(" + payMethodParams + ")";
+            sqlStr += " AND a.Id NOT IN (SELECT BillId FROM dbo.Meal_PaymentList WHERE PaymentMethodId IN (" + payMethodParams + "))";
             if (IsInvoiced == "1")
             {
                 sqlStr += " AND a.IsInvoiced = 1";
             }
             sqlStr += " UNION ALL "
                     + " SELECT DISTINCT a.Id,a.No,a.PayAmount,a.PayDatetime FROM dbo.Meal_History_Bills a LEFT JOIN dbo.Meal_History_PaymentList b ON a.Id = b.BillId WHERE a.BusinessDate = @BusinessDate AND a.PayAmount BETWEEN @PayAmountLow AND @PayAmountHigh AND b.PaymentMethodId NOT IN(" + payMethodParams + ")";
+            sqlStr += " AND a.Id NOT IN (SELECT BillId FROM dbo.Meal_History_PaymentList WHERE PaymentMethodId IN (" + payMethodParams + "))";
             if (IsInvoiced == "1")
             {
                 sqlStr += "AND a.IsInvoiced =1";

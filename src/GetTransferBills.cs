@@ -66,12 +66,13 @@ namespace TransferData
         decimal SumNeedTransferAmount = 0;
         /// <summary>
         /// Slot bounds are joined to the date as yyyy-MM-dd HH:mm; BETWEEN includes both ends, so a
-        /// pay time of exactly 08:00 or 16:00 matches the bounds of two slots.
+        /// pay time of exactly 08:00 or 16:00 matches the bounds of two slots. The last slot ends
+        /// at the day's last millisecond that SQL Server's datetime holds.
         /// </summary>
         string FristTime = "00:00";
         string SeconTime = "08:00";
         string ThirdTime = "16:00";
-        string FourthTime = "23:59";
+        string FourthTime = "23:59:59.997";
 
         #region auto
         /// <summary>
@@ -106,13 +107,13 @@ namespace TransferData
                 string mBeginTime = Paydatetime.ToString("yyyy-MM-dd");//当前营业日
                 string mEndTime = Paydatetime.ToString("yyyy-MM-dd");//当前营业日
                 // Midnight of the day plus one day minus one second gives 23:59:59 of the same day
-                // as the upper bound, formatted in the current culture.
+                // as the upper bound, formatted as yyyy-MM-dd HH:mm:ss.
                 DateTime mDateTime=Convert.ToDateTime(Paydatetime.ToString("yyyy-MM-dd"));
                 mDateTime = mDateTime.AddDays(1);
                 mDateTime = mDateTime.AddSeconds(-1);
                 // Whole-day unfiltered sum: amounts 0 to 100,000, no payment method list and no
                 // invoice condition.
-                GetBillsByBusinessHour(mBeginTime, mEndTime, mDateTime.ToString(), 0, 100000, "","","All");
+                GetBillsByBusinessHour(mBeginTime, mEndTime, mDateTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), 0, 100000, "","","All");
                 if (SumPayAmount == 0)
                 {
                     percentageValue = 0;
@@ -169,8 +170,8 @@ namespace TransferData
             sqlParams.Add(new SqlParameter("@PayLow", PayLow));
             sqlParams.Add(new SqlParameter("@PayHigh", PayHigh));
 
-            // Both halves return Id, No, PayAmount and PayDatetime and keep only bills with a pay
-            // time, the business date and an amount in range. The LEFT JOIN to the subquery with
+            // Both halves return Id, No, PayAmount and PayDatetime and keep only bills paid within
+            // the slot with an amount in range. The LEFT JOIN to the subquery with
             // b.id IS NULL drops every bill that has at least one payment whose method is in the
             // list.
             sqlStr = " SELECT  a.Id ,"
@@ -187,6 +188,7 @@ namespace TransferData
                                                     + ") b ON a.Id = b.Id "
                                         + "WHERE   a.PayDatetime IS NOT NULL "
                                                 + "AND a.BusinessDate = @BusinessDate "
+                                                + "AND a.PayDatetime BETWEEN @BeginTime AND @EndTime "
                                                 + "AND a.PayAmount BETWEEN @PayLow AND @PayHigh "
                                                 + "AND b.id IS NULL";
             // The invoice condition is appended to each half separately, because the first half's
@@ -298,6 +300,7 @@ namespace TransferData
             ds.Tables.Clear();
             //定义搜索到需要迁移账单的Table
             dstable.Clear();
+            dstable.Columns.Clear();
             //table加入字段
             dstable.Columns.Add("Id");
             dstable.Columns.Add("No");
@@ -398,7 +401,7 @@ namespace TransferData
             // Returns the earliest pay date as yyyy-MM-dd. It checks the history bill table first
             // and the current bill table only when the history has none, since MIN over no rows
             // gives NULL, which ToString turns into an empty string. Both queries run against the
-            // original database.
+            // original database; with no bills at all, today is returned.
             DataSet mDS = new DataSet();
              string cnBack =CommonMethod.OriginalSqlConnection;
              string sqlStrBack = "SELECT MIN(PayDatetime)AS FirstTransferDate FROM dbo.Meal_History_Bills";
@@ -412,6 +415,8 @@ namespace TransferData
                 da.Fill(mDS);
             }
             string firstDate = mDS.Tables[0].Rows[0][0].ToString();
+            if (firstDate == "")
+                return DateTime.Today.ToString("yyyy-MM-dd");
             return Convert.ToDateTime(firstDate).ToString("yyyy-MM-dd");
         }
 
@@ -455,8 +460,7 @@ namespace TransferData
             sqlParams.Add(new SqlParameter("@BusinessDate", begin));
             sqlParams.Add(new SqlParameter("@PayLow", payAmountLow));
             sqlParams.Add(new SqlParameter("@PayHigh", payAmountHigh));
-            // Unlike sqlStrCommon, this keeps a bill when any of its payment rows has a method
-            // outside the list, so a bill paid partly by a listed method can still appear.
+            // As in sqlStrCommon, a bill with any payment by a listed method is left out.
             // DISTINCT collapses the repeated rows the join gives a bill with several payments. A
             // bill with no payment rows has NULL there, and NOT IN drops it. Only the current
             // table requires IsCheckedOut = 1.
@@ -470,6 +474,7 @@ namespace TransferData
                                         + "AND a.BusinessDate = @BusinessDate "
                                         + "AND a.PayAmount BETWEEN @PayLow AND @PayHigh "
                                         + "AND b.PaymentMethodId NOT IN(" + payMethodsIn + ")";
+            sqlStr += " AND a.Id NOT IN (SELECT BillId FROM dbo.Meal_PaymentList WHERE PaymentMethodId IN (" + payMethodsIn + "))";
             
             if (IsInvoiced == "1")
             {
@@ -486,6 +491,7 @@ namespace TransferData
                                     + "WHERE   a.BusinessDate = @BusinessDate "
                                             + "AND a.PayAmount BETWEEN @PayLow AND @PayHigh "
                                             + "AND b.PaymentMethodId NOT IN(" + payMethodsIn + ")";
+            sqlStr += " AND a.Id NOT IN (SELECT BillId FROM dbo.Meal_History_PaymentList WHERE PaymentMethodId IN (" + payMethodsIn + "))";
             // 有无发票情况
             if (IsInvoiced == "1")
             {

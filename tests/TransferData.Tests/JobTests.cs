@@ -2,7 +2,6 @@
  * One test per job, each through the program's own classes as Program and the forms join them,
  * against the SQL Server stand-in. Sample day 2026-12-20 holds A001 100 (07:30, cash, invoiced),
  * A002 200 (12:00, bank card), A003 300 (18:00, cash, invoiced) and A004 50 (19:00, member card).
- * The bill half of the slot query filters by business day alone, so every slot sees all four.
  */
 using System;
 using System.Data;
@@ -137,7 +136,10 @@ public class JobTests
         AutoResetEvent done = new AutoResetEvent(false);
         TransferProcess.TransferDataProcess(done);
         Assert.True(done.WaitOne(0));
-        Assert.Equal("A001,A002,A003", BackupBills());
+        Assert.Equal("A001,A002", BackupBills());
+        GetTransferBills bills = new GetTransferBills();
+        bills.GetBillsDataByAuto(Env.Day);
+        Assert.Equal(2, bills.GetBillsDataByAuto(Env.Day).Tables[0].Rows.Count);
     }
 
     [Fact]
@@ -154,9 +156,11 @@ public class JobTests
     public void ImportABillCopiesTheRowsItReferences()
     {
         BillTransfer transfer = new BillTransfer { SourceConnectionString = Env.Original, TargetConnectionString = Env.Backup };
+        SqlHelper.ExecteNonQueryText(Env.Backup, "INSERT INTO Meal_Bills (Id, No) VALUES ('11111111-0000-0000-0000-000000000099', 'A004')");
         transfer.ImportABill(new Guid("11111111-0000-0000-0000-000000000004"));
+        Assert.Equal("0001", SqlHelper.ExecuteScalar(Env.Backup, "SELECT No FROM Meal_Bills WHERE Id = '11111111-0000-0000-0000-000000000004'").ToString());
         Assert.Equal("03", SqlHelper.ExecuteScalar(Env.Backup, "SELECT h.No FROM Meal_Bills b JOIN BusinessHours h ON h.Id = b.BusinessHourId").ToString());
-        Assert.Equal(DBNull.Value, SqlHelper.ExecuteScalar(Env.Backup, "SELECT MemberId FROM Meal_Bills WHERE No = 'A004'"));
+        Assert.Equal(DBNull.Value, SqlHelper.ExecuteScalar(Env.Backup, "SELECT MemberId FROM Meal_Bills WHERE No = '0001'"));
         Assert.Equal("会员卡", SqlHelper.ExecuteScalar(Env.Backup, "SELECT m.PaymentMethodName FROM Meal_PaymentList p JOIN PaymentMethods m ON m.Id = p.PaymentMethodId").ToString());
         Assert.Equal("2026122000001", SqlHelper.ExecuteScalar(Env.Backup, "SELECT SerialNo FROM Meal_BalanceSerialNo").ToString());
     }
