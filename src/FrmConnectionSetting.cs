@@ -332,11 +332,17 @@ namespace TransferData
         /// </summary>
         private void SetBindServerComboBox(ComboBox mCombox, DataTable dt)
         {
+            // Binding selects the first database, so a name already in the box is put back.
+            string strName = mCombox.Text;
             BindingSource bsComBox = new BindingSource();
             bsComBox.DataSource = dt;
             mCombox.DataSource = bsComBox;
             mCombox.DisplayMember = "Name";
             mCombox.ValueMember = "Name";
+            if (strName != string.Empty)
+            {
+                mCombox.Text = strName;
+            }
         }
 
         /// <summary>

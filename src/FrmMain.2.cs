@@ -181,9 +181,10 @@ namespace TransferData
             }
             catch (Exception ex)
             {
-                // The error is only logged and the form stays open. CommonMethod values assigned
-                // before the failure keep their new values.
+                // The error is logged and shown, and the form stays open. CheckedData has ruled
+                // out empty boxes before anything is assigned.
                 Logs.Write(ex.Message);
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -263,6 +264,12 @@ namespace TransferData
             errorMessage = string.Empty;
             // Only checked while the filter is on. Equal values pass, and low 500 with high 200 is
             // rejected.
+            if (cbFiltrationPayAmount.Checked && (txtPayAmountLow.Text.Trim().Length <= 0 || txtPayAmountHigh.Text.Trim().Length <= 0))
+            {
+                errorMessage = "请设置结账金额区间";
+                txtPayAmountLow.Focus();
+                return false;
+            }
             if (cbFiltrationPayAmount.Checked && Convert.ToInt32(txtPayAmountLow.Text.Trim()) > Convert.ToInt32(txtPayAmountHigh.Text))
             {
                 errorMessage = "最低金额应小于最高金额";
@@ -285,6 +292,12 @@ namespace TransferData
                     txtlbPercentageValue.Focus();
                     return false;
                 }
+            }
+            if (radbtnTotal.Checked && txtTotalValue.Text.Trim().Length <= 0)
+            {
+                errorMessage = "请设置转移当日营业额的最高金额";
+                txtTotalValue.Focus();
+                return false;
             }
             return true;
         }
@@ -337,10 +350,9 @@ namespace TransferData
                     {
                         cblistboxPayment.Items.Add(dr.GetValue(1).ToString(), false);
                     }
-                    // Maps each display name to its Id for Save and Preview. A duplicate
-                    // PaymentMethodName makes Add throw; the catch logs it and the remaining rows
-                    // are not listed.
-                    mDictionary.Add(dr.GetValue(1).ToString(), dr.GetValue(0).ToString());
+                    // Maps each display name to its Id for Save and Preview. Of two methods with
+                    // one name, the later Id is kept.
+                    mDictionary[dr.GetValue(1).ToString()] = dr.GetValue(0).ToString();
                 }
                 dr.Dispose();
                 sda.Dispose();
@@ -418,6 +430,12 @@ namespace TransferData
                 // Only trimmed when something was added. Substring on an empty string with length
                 // -3 would throw.
                 PayMethod = PayMethod.Substring(0, PayMethod.Length - 3);
+            }
+            if (txtPayAmountLow.Text.Trim().Length <= 0 || txtPayAmountHigh.Text.Trim().Length <= 0)
+            {
+                MessageBox.Show("请设置结账金额区间", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                txtPayAmountLow.Focus();
+                return;
             }
             FrmPreview mFrmPreview = new FrmPreview();
             mFrmPreview.IsInvoice = cbFiltrationInvoice.Checked;

@@ -170,9 +170,8 @@ namespace TransferData
                 CommonMethod.FiltrationInvoice = cbFiltrationInvoice.Checked;
 
                 CommonMethod.IsOpenIntervalFilter = cbFiltrationPayAmount.Checked;
-                // Convert.ToInt32 throws on empty or non-numeric text. The catch below only logs
-                // it, so SaveSettings and DialogResult stay unset and the values assigned before
-                // the throw remain in CommonMethod.
+                // CheckedData has ruled out empty boxes. Any other failure is logged and shown
+                // below, and SaveSettings and DialogResult stay unset.
                 CommonMethod.PayAmountLow = Convert.ToInt32(txtPayAmountLow.Text.Trim());
                 CommonMethod.PayAmountHigh = Convert.ToInt32(txtPayAmountHigh.Text.Trim());
 
@@ -227,6 +226,7 @@ namespace TransferData
             catch (Exception ex)
             {
                 Logs.Write(ex.Message);
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
@@ -308,7 +308,7 @@ namespace TransferData
 
         /// <summary>
         /// Returns false with a message and focuses the offending box. Only the amount range (when
-        /// enabled) and the percentage (when selected) are checked.
+        /// enabled), the percentage and the total (when selected) are checked.
         /// </summary>
         private bool CheckedData(out string errorMessage)
         {
@@ -316,6 +316,12 @@ namespace TransferData
 
             if (cbFiltrationPayAmount.Checked)
             {
+                if (txtPayAmountLow.Text.Trim().Length <= 0 || txtPayAmountHigh.Text.Trim().Length <= 0)
+                {
+                    errorMessage = "请设置结账金额区间";
+                    txtPayAmountLow.Focus();
+                    return false;
+                }
                 // Example: a low of 500 and a high of 300 gives 500 > 300 and is rejected; equal
                 // values pass.
                 if (Convert.ToInt32(txtPayAmountLow.Text.Trim()) > Convert.ToInt32(txtPayAmountHigh.Text))
@@ -344,6 +350,13 @@ namespace TransferData
                 }
             }
 
+            if (radbtnTotal.Checked && txtTotalValue.Text.Trim().Length <= 0)
+            {
+                errorMessage = "请设置转移当日营业额的最高金额";
+                txtTotalValue.Focus();
+                return false;
+            }
+
             return true;
         }
 
@@ -366,8 +379,8 @@ namespace TransferData
         private void SetPaymentList(string strSqlConn, List<string> PaymentMethod)
         {
             // Loads the active payment methods, adds one list item per row (checked when its Id is
-            // in PaymentMethod) and records name-to-Id pairs in mDictionary. A duplicate name
-            // makes Dictionary.Add throw, which the catch logs, and rows after it are not loaded.
+            // in PaymentMethod) and records name-to-Id pairs in mDictionary. Of two methods with
+            // one name, the later Id is kept.
             SqlConnection aConn = new SqlConnection(strSqlConn);
 
             try
@@ -409,7 +422,7 @@ namespace TransferData
                     }
 
                     //记录下结算名称和它的Id
-                    mDictionary.Add(dataTableReader.GetValue(1).ToString(), dataTableReader.GetValue(0).ToString());
+                    mDictionary[dataTableReader.GetValue(1).ToString()] = dataTableReader.GetValue(0).ToString();
                 }
 
                 dataTableReader.Dispose();
@@ -493,6 +506,13 @@ namespace TransferData
                 // Removes the trailing separator. Example: Ids 3 and 7 give "3','7','" (8
                 // characters); Substring(0, 5) leaves "3','7".
                 PayMethodIds = PayMethodIds.Substring(0, PayMethodIds.Length - 3);
+            }
+
+            if (txtPayAmountLow.Text.Trim().Length <= 0 || txtPayAmountHigh.Text.Trim().Length <= 0)
+            {
+                MessageBox.Show("请设置结账金额区间", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                txtPayAmountLow.Focus();
+                return;
             }
 
             FrmPreview frmPreview = new FrmPreview();

@@ -99,10 +99,15 @@ namespace TransferData
             {
                 IsInvoice = "";
             }
-            // Empty boxes fall back to 0 and 99999, the same defaults SetData uses.
+            // Empty boxes fall back to 0 and 99999, the same defaults SetData uses; other text
+            // that is no number is refused.
             if (txtPayAmountLow.Text.Trim().Length > 0)
             {
-                mPayAmountLow = Convert.ToDecimal(txtPayAmountLow.Text.Trim());
+                if (!decimal.TryParse(txtPayAmountLow.Text.Trim(), out mPayAmountLow))
+                {
+                    MessageBox.Show("结账金额只能为数字", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
             }
             else
             {
@@ -110,7 +115,11 @@ namespace TransferData
             }
             if (txtPayAmountHigh.Text.Trim().Length > 0)
             {
-                mPayAmountHigt = Convert.ToDecimal(txtPayAmountHigh.Text.Trim());
+                if (!decimal.TryParse(txtPayAmountHigh.Text.Trim(), out mPayAmountHigt))
+                {
+                    MessageBox.Show("结账金额只能为数字", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
             }
             else
             {
@@ -532,9 +541,9 @@ namespace TransferData
                     {
                         cblistboxPayment.Items.Add(dr.GetValue(1).ToString(), false);  
                     }
-                    // The name is the key, so two methods with the same name make Add throw. The
-                    // catch below logs it, and the remaining methods are left out of the list.
-                    mDictionary.Add(dr.GetValue(1).ToString(), dr.GetValue(0).ToString());
+                    // The name is the key, so of two methods with the same name the later Id is
+                    // kept.
+                    mDictionary[dr.GetValue(1).ToString()] = dr.GetValue(0).ToString();
                 }
                 dr.Dispose();
                 da.Dispose();

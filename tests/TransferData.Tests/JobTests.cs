@@ -49,10 +49,11 @@ public class JobTests
             Env.Get<TextBox>(form, "txt" + side + "UserName").Text = "transfer";
             Env.Get<TextBox>(form, "txt" + side + "UserPassword").Text = "transfer";
         }
-        Env.Call(form, "comboxOriginalDatabaseName_Enter");
         ComboBox databases = Env.Get<ComboBox>(form, "comboxOriginalDatabaseName");
+        databases.Text = "sunrise5";
+        Env.Call(form, "comboxOriginalDatabaseName_Enter");
         Assert.Contains("sunrise5Im", databases.Items.Cast<DataRowView>().Select(r => r["Name"].ToString()));
-        databases.SelectedValue = "sunrise5";
+        Assert.Equal("sunrise5", databases.Text);
         Env.Get<ComboBox>(form, "comboxBackupDatabaseName").Text = "sunrise5Im";
         Env.Call(form, "btnOriginal_Click");
         Assert.Equal("测试连接成功。", Env.Messages.Last());

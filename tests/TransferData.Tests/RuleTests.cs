@@ -49,11 +49,21 @@ public class RuleTests
         Env.Get<TextBox>(form, "txtPayAmountHigh").Text = "300";
         Env.Call(form, "btnSave_Click");
         Assert.Equal("最低金额应小于最高金额", Env.Messages.Last());
+        Env.Get<TextBox>(form, "txtPayAmountHigh").Text = "";
+        Env.Call(form, "btnSave_Click");
+        Assert.Equal("请设置结账金额区间", Env.Messages.Last());
+        Env.Call(form, "btnPreview_Click");
+        Assert.Equal("请设置结账金额区间", Env.Messages.Last());
+        Env.Get<TextBox>(form, "txtPayAmountHigh").Text = "300";
         Env.Get<TextBox>(form, "txtPayAmountLow").Text = "0";
         Env.Get<RadioButton>(form, "radbtnPercentage").Checked = true;
         Env.Get<TextBox>(form, "txtlbPercentageValue").Text = "101";
         Env.Call(form, "btnSave_Click");
         Assert.Equal("转移当日营业额最高不得超过百分之百", Env.Messages.Last());
+        Env.Get<RadioButton>(form, "radbtnTotal").Checked = true;
+        Env.Get<TextBox>(form, "txtTotalValue").Text = "";
+        Env.Call(form, "btnSave_Click");
+        Assert.Equal("请设置转移当日营业额的最高金额", Env.Messages.Last());
         Assert.False(CommonMethod.SaveSettings);
         form.Close();
     }
@@ -132,9 +142,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void ManualTransferWithNothingTickedCopiesNothing()
+    public void ManualTransferWithNothingTickedCopiesNothingAndSearchRefusesAWordAsAmount()
     {
         FrmManualOperation form = Env.Show(new FrmManualOperation());
+        Env.Get<TextBox>(form, "txtPayAmountLow").Text = "abc";
+        Env.Call(form, "btnSearch_Click");
+        Assert.Equal("结账金额只能为数字", Env.Messages.Last());
         Env.Call(form, "btnManualTranfer_Click");
         Assert.Equal("数据转移成功", Env.Messages.Last());
         Assert.Equal(0L, Convert.ToInt64(SqlHelper.ExecuteScalar(Env.Backup, "SELECT COUNT(*) FROM Meal_Bills")));
