@@ -41,7 +41,7 @@ namespace TransferData
         /// <summary>
         /// Loads the table map from importtable.txt, writing it from the embedded resource first if
         /// the file is missing. Each non-empty line is
-        /// TableName,TableType,ColumnName,ForeignTable,ClolumnType, and the fourth and fifth fields
+        /// TableName,TableType,ColumnName,ForeignTable,ColumnType, and the fourth and fifth fields
         /// are swapped relative to the row's layout. A line with fewer than five fields throws.
         /// </summary>
         public BillTransfer()
@@ -70,7 +70,7 @@ namespace TransferData
                         newRow.TableName = mgs[0];
                         newRow.TableType = mgs[1];
                         newRow.ColumnName = mgs[2];
-                        newRow.ClolumnType = mgs[4];
+                        newRow.ColumnType = mgs[4];
                         newRow.ForeignTable = mgs[3];
 
                         mImDT.AddImportTableRow(newRow);
@@ -203,10 +203,10 @@ namespace TransferData
             insertSql = insertSql.Substring(0, insertSql.Length - 1);
             insertSql = insertSql + ") VALUES (";
             //取出外键、置空、唯一键及排序的关系行
-            DataRow[] drZwjs = mImDT.Select("TableName = '"+mTableName+ "' and ClolumnType = 'FOREIGNKEY'");
-            DataRow[] drSetNulls = mImDT.Select("TableName = '" + mTableName + "' and ClolumnType = 'SetNull'");
-            DataRow[] drUinkeys = mImDT.Select("TableName = '" + mTableName + "' and ClolumnType = 'UNIQUEKEY'");
-            DataRow[] drSorts = mImDT.Select("TableName = '" + mTableName + "' and ClolumnType = 'importsort'");
+            DataRow[] drZwjs = mImDT.Select("TableName = '"+mTableName+ "' and ColumnType = 'FOREIGNKEY'");
+            DataRow[] drSetNulls = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'SetNull'");
+            DataRow[] drUinkeys = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'UNIQUEKEY'");
+            DataRow[] drSorts = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'importsort'");
             bool isFloat = false;
 
             foreach (DataRow mDr in dt.Rows)
@@ -390,7 +390,7 @@ namespace TransferData
                 {
                     nInsertSql = nInsertSql+ "set IDENTITY_INSERT " + mTableName + " off;";
                 }
-                SqlHelper.ExecteNonQueryText(mTargetConnectionString, nInsertSql);
+                SqlHelper.ExecuteNonQueryText(mTargetConnectionString, nInsertSql);
                 //处理相关排序数据
                 if (drSorts != null && drSorts.Length > 0)
                 {

@@ -67,7 +67,7 @@ namespace TransferData
         private string mBillBusinessDate = string.Empty;
         /// <summary>
         /// Holds the relation rules, one row per line of importtable.txt. ImportData selects from
-        /// it by TableName (the unprefixed name) and by the ClolumnType values FOREIGNKEY, SetNull,
+        /// it by TableName (the unprefixed name) and by the ColumnType values FOREIGNKEY, SetNull,
         /// UNIQUEKEY and importsort.
         /// </summary>
         private ImportDataSet.ImportTableDataTable mImDT = new ImportDataSet.ImportTableDataTable();
@@ -101,13 +101,13 @@ namespace TransferData
                     {
                         // Field order per line is table name, table type, column name, foreign
                         // table, column type. The fourth field goes to ForeignTable and the fifth
-                        // to ClolumnType.
+                        // to ColumnType.
                         string[] strLines = strTemp.Split(',');
                         ImportDataSet.ImportTableRow mRow = mImDT.NewImportTableRow();
                         mRow.TableName = strLines[0];
                         mRow.TableType = strLines[1];
                         mRow.ColumnName = strLines[2];
-                        mRow.ClolumnType = strLines[4];
+                        mRow.ColumnType = strLines[4];
                         mRow.ForeignTable = strLines[3];
                         mImDT.AddImportTableRow(mRow);
                     }
@@ -258,17 +258,17 @@ namespace TransferData
             targetInsertString += ") VALUES (";
             #region 处理单表数据
             //一、首先需要处理与该表有外键关联的数据，这时候应该通过Import方法来先进行处理该外键的数据
-            DataRow[] foreignRemains = mImDT.Select("TableName = '" + mTableName + "' and ClolumnType = 'FOREIGNKEY'");//外键关系
+            DataRow[] foreignRemains = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'FOREIGNKEY'");//外键关系
             //二、处理需要置NULL的数据
-            DataRow[] setNullRemains = mImDT.Select("TableName = '" + mTableName + "' and ClolumnType = 'SetNull'");//需要设空值的字段
+            DataRow[] setNullRemains = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'SetNull'");//需要设空值的字段
             //三、处理唯一键的数据，处理的一般的步骤是：如果不是单号的话，那么就直接检查目标服务器是否存在从而进行直接跳过操作，如果是单号的话那么就检查，如果不存在的话那么便直接替换，如果存在的话那么就为该单号添加上001的格式
-            DataRow[] uniquekeyRemains = mImDT.Select("TableName = '" + mTableName + "' and ClolumnType = 'UNIQUEKEY'");//唯一键
+            DataRow[] uniquekeyRemains = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'UNIQUEKEY'");//唯一键
             //该顺序表示先进行那些字段的扫描之后在进行进行字符串的拼接，也即BusinessDate需要先在扫描之后再进行拼接，否则将会出现前后不一致的情况，为null
-            DataRow[] sortFirst = mImDT.Select("TableName = '" + mTableName + "' and ClolumnType = 'importsort'");
+            DataRow[] sortFirst = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'importsort'");
             // Set per foreign key to true when the column's value is an Int32. It is passed on as
             // isIdNumber, so the nested lookup uses an unquoted number and the nested insert turns
             // on IDENTITY_INSERT.
-            bool isString = false;
+            bool isNumber = false;
             foreach (DataRow mRow in mSourceDT.Rows)
             {
                 //处理外键规则表
@@ -282,10 +282,9 @@ namespace TransferData
                         //是NULL 不需要处理 
                         //是字符串那么不用修改
                         //是数字类型的但不是Id列那么便是改类型的编码，那么则直接需要根据编码获取ID
-                        DataRow refoReign = dr;
-                        isString = false;
+                        isNumber = false;
                         //如果外键的列为空值，那么便不需要进行下一步的操作
-                        if (mRow[refoReign["ColumnName"].ToString()] == DBNull.Value)
+                        if (mRow[dr["ColumnName"].ToString()] == DBNull.Value)
                         {
 
                         }
@@ -293,13 +292,13 @@ namespace TransferData
                         {
                             if (mRow[dr["ColumnName"].ToString()].GetType() == typeof(int))
                             {
-                                isString = true;
+                                isNumber = true;
                             }
                             string strId = string.Empty;
                             // Recurses into the referenced table as a base table keyed by Id. A -1
                             // there aborts this import with -1, but rows of this table inserted in
                             // earlier loop iterations stay in the target.
-                            int iRes = ImportData(refoReign["ForeignTable"].ToString(), true, "Id", mRow[refoReign["ColumnName"].ToString()].ToString(), isString, out strId);
+                            int iRes = ImportData(dr["ForeignTable"].ToString(), true, "Id", mRow[dr["ColumnName"].ToString()].ToString(), isNumber, out strId);
                             if (iRes == -1)
                             {
                                 return -1;
@@ -309,13 +308,13 @@ namespace TransferData
                             // of 0 keeps the source value.
                             if (iRes == 1)
                             {
-                                if (isString)
+                                if (isNumber)
                                 {
-                                    mRow[refoReign["ColumnName"].ToString()] = Convert.ToInt64(strId);
+                                    mRow[dr["ColumnName"].ToString()] = Convert.ToInt64(strId);
                                 }
                                 else
                                 {
-                                    mRow[refoReign["ColumnName"].ToString()] = new Guid(strId);
+                                    mRow[dr["ColumnName"].ToString()] = new Guid(strId);
                                 }
                             }
                         }
@@ -327,39 +326,37 @@ namespace TransferData
                 {
                     foreach (DataRow dr in setNullRemains)
                     {
-                        DataRow mSetNull = dr;
                         // SetNull columns are cleared before the INSERT is built, so they reach
                         // the target as NULL.
-                        mRow[mSetNull["ColumnName"].ToString()] = DBNull.Value;
+                        mRow[dr["ColumnName"].ToString()] = DBNull.Value;
                     }
                 }
                 if (uniquekeyRemains != null && uniquekeyRemains.Length > 0)
                 {
                     foreach (DataRow dr in uniquekeyRemains)
                     {
-                        DataRow mRemiaRow = dr;
                         // A UNIQUEKEY named No is renumbered rather than skipped. CheckTableNo
                         // supplies a free number when the value is already taken in the target.
-                        if (mRemiaRow["ColumnName"].ToString() == "No")
+                        if (dr["ColumnName"].ToString() == "No")
                         {
                             //如果检查出来外键中有单号的存在，那么便需要将单号特殊处理
                             string mNewNo = string.Empty;
-                            bool isChangeNo = CheckTableNo(mSourceTableName, mRow[mRemiaRow["ColumnName"].ToString()].ToString(), out mNewNo);
+                            bool isChangeNo = CheckTableNo(mSourceTableName, mRow[dr["ColumnName"].ToString()].ToString(), out mNewNo);
                             if (isChangeNo)
                             {
-                                mRow[mRemiaRow["ColumnName"].ToString()] = mNewNo;
+                                mRow[dr["ColumnName"].ToString()] = mNewNo;
                             }
 
                         }
                         else
                         {
                             //直接查看是否存在该唯一数据了
-                            string checkValue = mRow[mRemiaRow["ColumnName"].ToString()].ToString();
+                            string checkValue = mRow[dr["ColumnName"].ToString()].ToString();
                             // Any other unique key already present in the target ends this import
                             // early: the found row's Id is returned with 1 and nothing is
                             // inserted, so the caller links to the existing row. The lookup uses
                             // the same table name as the insert.
-                            strSqlSource = CreateQueryString(mSourceTableName, mRemiaRow["ColumnName"].ToString(), checkValue, false);
+                            strSqlSource = CreateQueryString(mSourceTableName, dr["ColumnName"].ToString(), checkValue, false);
                             mDs = SqlHelper.ExecuteDataSet(mTargetConnectionString, strSqlSource);
                             if (mDs != null && mDs.Tables != null && mDs.Tables.Count > 0)
                             {
@@ -472,7 +469,7 @@ namespace TransferData
                 }
                 // Each source row is sent as its own batch, before the importsort rows that depend
                 // on it.
-                SqlHelper.ExecteNonQueryText(mTargetConnectionString, subInsertString);
+                SqlHelper.ExecuteNonQueryText(mTargetConnectionString, subInsertString);
 
                 #region 对1v1的数据表进行修改
                 // Once the row exists in the target, each importsort table is imported by matching
@@ -483,9 +480,8 @@ namespace TransferData
                     //当单号处理完毕后，那么便进行票据表的处理操作
                     foreach (DataRow dr in sortFirst)
                     {
-                        DataRow sortRow = dr;
                         string strTempId = string.Empty;
-                        ImportData(sortRow["ForeignTable"].ToString(), false, sortRow["ColumnName"].ToString(), mRow["Id"].ToString(), false, out strTempId);
+                        ImportData(dr["ForeignTable"].ToString(), false, dr["ColumnName"].ToString(), mRow["Id"].ToString(), false, out strTempId);
                     }
                 }
                 #endregion
@@ -580,11 +576,9 @@ namespace TransferData
         /// <returns>返回的查询语句</returns>
         private string CreateGetFirstIdString(string mTableName)
         {
-            string sTemp = string.Empty;
             // Selects every column, ordered by No. The caller takes the scalar result of this
             // query as the substitute key.
-            sTemp = "select * from " + mTableName + " Order By No ";
-            return sTemp;
+            return "select * from " + mTableName + " Order By No ";
         }
         /// <summary>
         /// 创建检查字符串
@@ -691,8 +685,7 @@ namespace TransferData
             }
             else
             {
-                mBusinessDate = obj.ToString();
-                mValue = (Convert.ToInt64(mBusinessDate) + 1).ToString();
+                mValue = (Convert.ToInt64(obj.ToString()) + 1).ToString();
             }
             return mValue;
         }

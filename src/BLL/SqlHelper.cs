@@ -47,7 +47,7 @@ namespace TransferData.BLL
         /// <summary>
         /// 执行SQL语句，返回影响的行数
         /// </summary>
-        public static int ExecteNonQueryText(string connectionString, string strSql)
+        public static int ExecuteNonQueryText(string connectionString, string strSql)
         {
             using (SqlConnection conn = new SqlConnection(connectionString))
             using (SqlCommand cmd = new SqlCommand(strSql, conn))

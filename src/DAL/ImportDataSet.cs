@@ -20,7 +20,7 @@ namespace TransferData.DAL
                 Columns.Add("TableType", typeof(string));
                 Columns.Add("ColumnName", typeof(string));
                 Columns.Add("ForeignTable", typeof(string));
-                Columns.Add("ClolumnType", typeof(string));
+                Columns.Add("ColumnType", typeof(string));
             }
 
             public ImportTableRow NewImportTableRow()
@@ -74,10 +74,10 @@ namespace TransferData.DAL
                 set { this["ForeignTable"] = value; }
             }
 
-            public string ClolumnType
+            public string ColumnType
             {
-                get { return (string)this["ClolumnType"]; }
-                set { this["ClolumnType"] = value; }
+                get { return (string)this["ColumnType"]; }
+                set { this["ColumnType"] = value; }
             }
         }
 

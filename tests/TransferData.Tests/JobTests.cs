@@ -157,7 +157,7 @@ public class JobTests
     public void ImportABillCopiesTheRowsItReferences()
     {
         BillTransfer transfer = new BillTransfer { SourceConnectionString = Env.Original, TargetConnectionString = Env.Backup };
-        SqlHelper.ExecteNonQueryText(Env.Backup, "INSERT INTO Meal_Bills (Id, No) VALUES ('11111111-0000-0000-0000-000000000099', 'A004')");
+        SqlHelper.ExecuteNonQueryText(Env.Backup, "INSERT INTO Meal_Bills (Id, No) VALUES ('11111111-0000-0000-0000-000000000099', 'A004')");
         transfer.ImportABill(new Guid("11111111-0000-0000-0000-000000000004"));
         Assert.Equal("0001", SqlHelper.ExecuteScalar(Env.Backup, "SELECT No FROM Meal_Bills WHERE Id = '11111111-0000-0000-0000-000000000004'").ToString());
         Assert.Equal("03", SqlHelper.ExecuteScalar(Env.Backup, "SELECT h.No FROM Meal_Bills b JOIN BusinessHours h ON h.Id = b.BusinessHourId").ToString());

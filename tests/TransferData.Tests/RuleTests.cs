@@ -87,10 +87,10 @@ public class RuleTests
         Assert.Equal("A004", Nos(bills.GetOriginalSqlBills(Env.Day, "", 0, 99999, "1','2")));
         Assert.Equal("H001", Nos(bills.GetOriginalSqlBills(Env.Day.AddDays(-1), "", 0, 99999, "")));
         Assert.Equal("2026-12-19", GetTransferBills.FirstTransferDate());
-        SqlHelper.ExecteNonQueryText(Env.Original, "INSERT INTO Meal_PaymentList VALUES ('22222222-0000-0000-0000-000000000005', '11111111-0000-0000-0000-000000000002', 1, 10.00)");
+        SqlHelper.ExecuteNonQueryText(Env.Original, "INSERT INTO Meal_PaymentList VALUES ('22222222-0000-0000-0000-000000000005', '11111111-0000-0000-0000-000000000002', 1, 10.00)");
         Assert.Equal("A004", Nos(bills.GetOriginalSqlBills(Env.Day, "", 0, 99999, "1")));
-        SqlHelper.ExecteNonQueryText(Env.Original, "DELETE FROM Meal_Bills");
-        SqlHelper.ExecteNonQueryText(Env.Original, "DELETE FROM Meal_History_Bills");
+        SqlHelper.ExecuteNonQueryText(Env.Original, "DELETE FROM Meal_Bills");
+        SqlHelper.ExecuteNonQueryText(Env.Original, "DELETE FROM Meal_History_Bills");
         Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), GetTransferBills.FirstTransferDate());
     }
 
