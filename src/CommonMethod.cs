@@ -467,7 +467,7 @@ namespace TransferData
                             // off. For example, ["A","B"] becomes "A,B," and then "A,B". An item
                             // that itself contains a comma splits into two entries on the next
                             // read.
-                            payment = payment + value[i].ToString() + ",";
+                            payment = payment + value[i] + ",";
                         }
                         payment = payment.Substring(0, payment.Length - 1);
                     }

@@ -14,7 +14,7 @@ namespace TransferData
         /// </summary>
         private DataTable mServiceTable;
         public bool IsFrist = false;
-        string strSqlConnOrigianl = string.Empty;
+        string strSqlConnOriginal = string.Empty;
         string strSqlConnBackup = string.Empty;
 
         public FrmConnectionSetting()
@@ -141,8 +141,8 @@ namespace TransferData
             // and login are right.
             if (!string.IsNullOrEmpty(comboxOriginalServiceName.Text.Trim()))
             {
-                strSqlConnOrigianl = GetConnectionString(comboxOriginalServiceName, txtOriginalUserName, txtOriginalUserPassword, comboxOriginalDatabaseName);
-                using (SqlConnection conn = new SqlConnection(strSqlConnOrigianl))
+                strSqlConnOriginal = GetConnectionString(comboxOriginalServiceName, txtOriginalUserName, txtOriginalUserPassword, comboxOriginalDatabaseName);
+                using (SqlConnection conn = new SqlConnection(strSqlConnOriginal))
                 {
                     try
                     {
@@ -150,7 +150,7 @@ namespace TransferData
                         MessageBox.Show("测试连接成功。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         // The setting is stored only after a successful Open. A failed test keeps
                         // the earlier value.
-                        CommonMethod.OriginalSqlConnection = strSqlConnOrigianl;
+                        CommonMethod.OriginalSqlConnection = strSqlConnOriginal;
                     }
                     catch (Exception ex)
                     {

@@ -408,7 +408,7 @@ namespace TransferData
                     {
                         // Ids are compared as strings, so a stored "3" matches an Id column value
                         // of 3.
-                        if (dataTableReader.GetValue(0).ToString() == PaymentMethod[i].ToString())
+                        if (dataTableReader.GetValue(0).ToString() == PaymentMethod[i])
                         {
                             cblistboxPayment.Items.Add(dataTableReader.GetValue(1).ToString(), true);
                             IsChecked = true;

@@ -26,7 +26,7 @@ namespace TransferData
 
         private DataTable mSearch = new DataTable();
         private DataTable dtBackTable = new DataTable();
-        private GetTransferBills mGetTransferData = null;
+        private GetTransferBills mGetTransferBills = null;
         /// <summary>
         /// Typed table behind bindingSource and the grid. Each grid row's DataBoundItem wraps one
         /// of its rows, which the click, total and transfer code cast back to BillsDataTableRow.
@@ -50,12 +50,12 @@ namespace TransferData
         /// Upper pay-amount bound. It is 99999 when no value is given, which is also the largest
         /// number the five-character high box can hold.
         /// </summary>
-        private decimal mPayAmountHigt = 0;
+        private decimal mPayAmountHigh = 0;
         /// <summary>
         /// Ids of ticked payment methods joined by ',' as built in btnSearch, or empty when none
         /// are ticked.
         /// </summary>
-        private string mArrarPayMethod = string.Empty;
+        private string mPayMethodIds = string.Empty;
         /// <summary>
         /// Ids passed to SetPaymentList; a method whose Id is in this list starts ticked.
         /// </summary>
@@ -75,7 +75,7 @@ namespace TransferData
         private void FrmManualOperation_Load(object sender, EventArgs e)
         {
             this.CancelButton = this.btnEsc;
-            mGetTransferData = new GetTransferBills();
+            mGetTransferBills = new GetTransferBills();
             SetData();
 
             SetPaymentList(CommonMethod.OriginalSqlConnection, mPaymentMethod);
@@ -85,7 +85,7 @@ namespace TransferData
         #region 查询
         private void btnSearch_Click(object sender, EventArgs e)
         {
-            mArrarPayMethod = string.Empty;
+            mPayMethodIds = string.Empty;
             // .Date drops the time of day. The date string is kept in CommonMethod.GetTransferData
             // so that SetData restores it the next time the form loads.
             mBusinessDate = dtpbegin.Value.Date;
@@ -115,7 +115,7 @@ namespace TransferData
             }
             if (txtPayAmountHigh.Text.Trim().Length > 0)
             {
-                if (!decimal.TryParse(txtPayAmountHigh.Text.Trim(), out mPayAmountHigt))
+                if (!decimal.TryParse(txtPayAmountHigh.Text.Trim(), out mPayAmountHigh))
                 {
                     MessageBox.Show("结账金额只能为数字", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -123,7 +123,7 @@ namespace TransferData
             }
             else
             {
-                mPayAmountHigt = 99999;
+                mPayAmountHigh = 99999;
             }
 
             // Each ticked item's text is mapped to its Id through mDictionary and appended with
@@ -138,7 +138,7 @@ namespace TransferData
                         {
                             if (mDictionary.TryGetValue(cblistboxPayment.GetItemText(cblistboxPayment.Items[i]), out mPaymentMethodId))
                             {
-                                mArrarPayMethod += mPaymentMethodId + "','";
+                                mPayMethodIds += mPaymentMethodId + "','";
                                 break;
                             }
                         }
@@ -147,14 +147,14 @@ namespace TransferData
             }
             else
             {
-                mArrarPayMethod = "";
+                mPayMethodIds = "";
             }
 
             // Trims the trailing three-character separator. Example: ticked Ids 2 and 5 give
             // "2','5','", which becomes "2','5".
-            if (mArrarPayMethod != "")
+            if (mPayMethodIds != "")
             {
-                mArrarPayMethod = mArrarPayMethod.Substring(0, mArrarPayMethod.Length - 3);
+                mPayMethodIds = mPayMethodIds.Substring(0, mPayMethodIds.Length - 3);
             }
 
             GetBindData();
@@ -228,7 +228,7 @@ namespace TransferData
             bindingSource.DataSource = null;
             mBillsTable.Clear();
             decimal mSummary = 0;
-            DataSet ds = mGetTransferData.GetOriginalSqlBills(mBusinessDate, IsInvoice, mPayAmountLow, mPayAmountHigt, mArrarPayMethod);
+            DataSet ds = mGetTransferBills.GetOriginalSqlBills(mBusinessDate, IsInvoice, mPayAmountLow, mPayAmountHigh, mPayMethodIds);
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -265,8 +265,8 @@ namespace TransferData
             // Each backup row is matched by Id text against every grid row, so the work grows with
             // backup rows times grid rows. A match is painted red, ticked and made read-only,
             // which keeps it out of later transfers and out of the select-all and click toggles.
-            DataSet dsdata = mGetTransferData.GetBackupBills(mBusinessDate);
-            DAL.ImportDataSet.BillsDataTableRow bTable = null;
+            DataSet dsdata = mGetTransferBills.GetBackupBills(mBusinessDate);
+            DAL.ImportDataSet.BillsDataTableRow bRow = null;
             string strId = string.Empty;
             int iCheckcount = 0;
             decimal mSummarycheck = 0;
@@ -280,8 +280,8 @@ namespace TransferData
                     for (int j = 0; j < dgvTransfer.Rows.Count; j++)
                     {
                         DataRowView drv = dgvTransfer.Rows[j].DataBoundItem as DataRowView;
-                        bTable = (DAL.ImportDataSet.BillsDataTableRow)drv.Row;
-                        if (bTable.Id == strId)
+                        bRow = (DAL.ImportDataSet.BillsDataTableRow)drv.Row;
+                        if (bRow.Id == strId)
                         {
                             dgvTransfer.Rows[j].DefaultCellStyle.ForeColor = Color.Red;
                             dgvTransfer.Rows[j].DefaultCellStyle.BackColor = Color.White;
@@ -354,11 +354,11 @@ namespace TransferData
             // btnSearch.
             if (CommonMethod.PayAmountHigh != 0)
             {
-                mPayAmountHigt = CommonMethod.PayAmountHigh;
+                mPayAmountHigh = CommonMethod.PayAmountHigh;
             }
             else
             {
-                mPayAmountHigt = 99999;
+                mPayAmountHigh = 99999;
             }
             #endregion
         }
@@ -372,10 +372,8 @@ namespace TransferData
         /// </summary>
         private void cbAllChecked_CheckedChanged(object sender, EventArgs e)
         {
-            bool mCheckeddata = false;
             for (int i = 0; i < dgvTransfer.Rows.Count; i++)
             {
-                mCheckeddata = (bool)this.dgvTransfer.Rows[i].Cells["Checkeddata"].EditedFormattedValue;
                 if (!cbAllChecked.Checked)
                 {
                     if (!dgvTransfer.Rows[i].Cells["Checkeddata"].ReadOnly)
@@ -461,7 +459,6 @@ namespace TransferData
         /// <param name="e"></param>
         private void btnDeleteBackData_Click(object sender, EventArgs e)
         {
-            bool mCheckeddata = false;
             // The day shown and deleted is mBusinessDate, the last searched or loaded day. It can
             // differ from the picker if the picker was changed without searching.
             DialogResult dr=MessageBox.Show("确定要删除已转移“"+ mBusinessDate.ToString("yyyy-MM-dd") +"”营业日的数据吗？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
@@ -479,7 +476,6 @@ namespace TransferData
                     // unlocked, unticked and set back to black on white by hand.
                     for (int i = 0; i < dgvTransfer.Rows.Count; i++)
                     {
-                        mCheckeddata = (bool)this.dgvTransfer.Rows[i].Cells["Checkeddata"].EditedFormattedValue;
                         if (dgvTransfer.Rows[i].Cells["Checkeddata"].ReadOnly)
                         {
                             dgvTransfer.Rows[i].DefaultCellStyle.BackColor = Color.White;
@@ -521,23 +517,23 @@ namespace TransferData
 
                 DataTableReader dr;
                 dr = ds.CreateDataReader();
-                bool bReversal = false;
+                bool isChecked = false;
                 while (dr.Read())
                 {
-                    bReversal = false;
+                    isChecked = false;
 
                     // A method whose Id appears in PaymentMethod is added ticked; any other method
                     // is added unticked.
                     for (int i = 0; i < PaymentMethod.Count; i++)
                     {
-                        if (dr.GetValue(0).ToString() == PaymentMethod[i].ToString())
+                        if (dr.GetValue(0).ToString() == PaymentMethod[i])
                         {
                             cblistboxPayment.Items.Add(dr.GetValue(1).ToString(), true);
-                            bReversal = true;
+                            isChecked = true;
                             break;
                         }
                     }
-                    if (!bReversal)
+                    if (!isChecked)
                     {
                         cblistboxPayment.Items.Add(dr.GetValue(1).ToString(), false);  
                     }

@@ -128,10 +128,10 @@ namespace TransferData
         /// The results are left in the sqlStr and sqlParams fields. Callers must use both before
         /// the next call, because the next call overwrites them.
         /// </summary>
-        private void sqlStrCommon(string businessData, string beginTime, string endTime, decimal PayLow, decimal PayHigh, string PayMethods, string IsInvoice)
+        private void sqlStrCommon(string businessDate, string beginTime, string endTime, decimal PayLow, decimal PayHigh, string PayMethods, string IsInvoice)
         {
             sqlParams.Clear();
-            sqlParams.Add(new SqlParameter("@BusinessDate", businessData ?? ""));
+            sqlParams.Add(new SqlParameter("@BusinessDate", businessDate ?? ""));
             sqlParams.Add(new SqlParameter("@BeginTime", beginTime ?? ""));
             sqlParams.Add(new SqlParameter("@EndTime", endTime ?? ""));
             sqlParams.Add(new SqlParameter("@PayLow", PayLow));

@@ -30,15 +30,15 @@ namespace TransferData
         bool filtrationInvoice = CommonMethod.FiltrationInvoice;
 
         bool isOpenIntervalFilter = CommonMethod.IsOpenIntervalFilter;//isOpenIntervalFilter
-        decimal payAmountLow = (decimal)CommonMethod.PayAmountLow;
-        decimal payAmountHigh = (decimal)CommonMethod.PayAmountHigh;
+        decimal payAmountLow = CommonMethod.PayAmountLow;
+        decimal payAmountHigh = CommonMethod.PayAmountHigh;
         int limitationSettingType = CommonMethod.LimitationSettingType;
         /// <summary>
         /// Share in percent; with LimitationSettingType 1 it is replaced by a share computed from
         /// totalValue for the day.
         /// </summary>
-        decimal percentageValue = (decimal)CommonMethod.PercentageValue;
-        decimal totalValue = (decimal)CommonMethod.TotalValue;
+        decimal percentageValue = CommonMethod.PercentageValue;
+        decimal totalValue = CommonMethod.TotalValue;
         string FiltrationMethod = CommonMethod.FiltrationMethod;
         List<string> paymentMethod = CommonMethod.PaymentMethod;
 
@@ -104,16 +104,16 @@ namespace TransferData
             // configured percentage as it is.
             if (limitationSettingType == 1)
             {
+                string mBusinessDate = Paydatetime.ToString("yyyy-MM-dd");//当前营业日
                 string mBeginTime = Paydatetime.ToString("yyyy-MM-dd");//当前营业日
-                string mEndTime = Paydatetime.ToString("yyyy-MM-dd");//当前营业日
                 // Midnight of the day plus one day minus one second gives 23:59:59 of the same day
                 // as the upper bound, formatted as yyyy-MM-dd HH:mm:ss.
-                DateTime mDateTime=Convert.ToDateTime(Paydatetime.ToString("yyyy-MM-dd"));
-                mDateTime = mDateTime.AddDays(1);
-                mDateTime = mDateTime.AddSeconds(-1);
+                DateTime mEndTime=Convert.ToDateTime(Paydatetime.ToString("yyyy-MM-dd"));
+                mEndTime = mEndTime.AddDays(1);
+                mEndTime = mEndTime.AddSeconds(-1);
                 // Whole-day unfiltered sum: amounts 0 to 100,000, no payment method list and no
                 // invoice condition.
-                GetBillsByBusinessHour(mBeginTime, mEndTime, mDateTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), 0, 100000, "","","All");
+                GetBillsByBusinessHour(mBusinessDate, mBeginTime, mEndTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), 0, 100000, "","","All");
                 if (SumPayAmount == 0)
                 {
                     percentageValue = 0;
@@ -158,13 +158,13 @@ namespace TransferData
             return string.Join(",", names.ToArray());
         }
 
-        private void sqlStrCommon(string businessData,string beginTime, string endTime, decimal PayLow, decimal PayHigh, string PayMethods, string IsInvoice)
+        private void sqlStrCommon(string businessDate,string beginTime, string endTime, decimal PayLow, decimal PayHigh, string PayMethods, string IsInvoice)
         {
             // Clearing first matters: the same list feeds every query, and leftover parameters
             // would be added to the next command.
             sqlParams.Clear();
             string payMethodsIn = AddInParameters("PayMethod", PayMethods);
-            sqlParams.Add(new SqlParameter("@BusinessDate", businessData));
+            sqlParams.Add(new SqlParameter("@BusinessDate", businessDate));
             sqlParams.Add(new SqlParameter("@BeginTime", beginTime));
             sqlParams.Add(new SqlParameter("@EndTime", endTime));
             sqlParams.Add(new SqlParameter("@PayLow", PayLow));
@@ -266,24 +266,24 @@ namespace TransferData
            
         }
 
-        private void GetPayAmountSum(DataSet dsSum, string type)
+        private void GetPayAmountSum(DataSet dsBills, string type)
         {
             if (type == "All")
             {
                 // Reset before summing so each All query stands alone; e.g. rows of 120, 80 and
                 // 300 give 500.
                 SumPayAmount = 0;
-                for (int i = 0; i < dsSum.Tables[0].Rows.Count; i++)
+                for (int i = 0; i < dsBills.Tables[0].Rows.Count; i++)
                 {
-                    SumPayAmount = SumPayAmount + decimal.Parse(dsSum.Tables[0].Rows[i]["PayAmount"].ToString());
+                    SumPayAmount = SumPayAmount + decimal.Parse(dsBills.Tables[0].Rows[i]["PayAmount"].ToString());
                 }
             }
             if (type == "Part")
             {
                 SumTransferAmount = 0;
-                for (int i = 0; i < dsSum.Tables[0].Rows.Count; i++)
+                for (int i = 0; i < dsBills.Tables[0].Rows.Count; i++)
                 {
-                    SumTransferAmount = SumPayAmount + decimal.Parse(dsSum.Tables[0].Rows[i]["PayAmount"].ToString());
+                    SumTransferAmount = SumPayAmount + decimal.Parse(dsBills.Tables[0].Rows[i]["PayAmount"].ToString());
                 }
             }
             
@@ -403,15 +403,15 @@ namespace TransferData
             // gives NULL, which ToString turns into an empty string. Both queries run against the
             // original database; with no bills at all, today is returned.
             DataSet mDS = new DataSet();
-             string cnBack =CommonMethod.OriginalSqlConnection;
-             string sqlStrBack = "SELECT MIN(PayDatetime)AS FirstTransferDate FROM dbo.Meal_History_Bills";
-             SqlDataAdapter da = new SqlDataAdapter(sqlStrBack, cnBack);
+             string cnOriginal =CommonMethod.OriginalSqlConnection;
+             string sqlStrFirstDate = "SELECT MIN(PayDatetime)AS FirstTransferDate FROM dbo.Meal_History_Bills";
+             SqlDataAdapter da = new SqlDataAdapter(sqlStrFirstDate, cnOriginal);
             da.Fill(mDS);
             if (mDS.Tables[0].Rows[0][0].ToString() == "")
             {
                 mDS.Tables.Clear();
-                sqlStrBack = "SELECT MIN(PayDatetime) AS FirstTransferDate FROM dbo.Meal_Bills";
-                da = new SqlDataAdapter(sqlStrBack, cnBack);
+                sqlStrFirstDate = "SELECT MIN(PayDatetime) AS FirstTransferDate FROM dbo.Meal_Bills";
+                da = new SqlDataAdapter(sqlStrFirstDate, cnOriginal);
                 da.Fill(mDS);
             }
             string firstDate = mDS.Tables[0].Rows[0][0].ToString();

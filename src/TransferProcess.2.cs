@@ -14,11 +14,11 @@ namespace TransferData
         /// <summary>
         /// 获取待转移单据的类
         /// </summary>
-        private static GetTransferBills mGetTransferData;
+        private static GetTransferBills mGetTransferBills;
         /// <summary>
         /// 单据转移的类
         /// </summary>
-        private static BillTransfer mBillTranSfer;
+        private static BillTransfer mBillTransfer;
         /// <summary>
         /// 待导入的单据数据集合
         /// </summary>
@@ -43,14 +43,14 @@ namespace TransferData
             // transfer succeeds or throws.
             try
             {
-                mGetTransferData = new GetTransferBills();
-                mBillTranSfer = new BillTransfer();
-                mBillTranSfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
-                mBillTranSfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
+                mGetTransferBills = new GetTransferBills();
+                mBillTransfer = new BillTransfer();
+                mBillTransfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
+                mBillTransfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
                 // The business date is stored as text in the INI file. Convert.ToDateTime throws
                 // on empty or unparsable text, and that exception is only logged by the catch
                 // below.
-                mDTSet = mGetTransferData.GetBillsDataByAuto(Convert.ToDateTime(CommonMethod.GetTransferData));
+                mDTSet = mGetTransferBills.GetBillsDataByAuto(Convert.ToDateTime(CommonMethod.GetTransferData));
                 mDTable = mDTSet.Tables[0];
                 if (mDTable.Rows.Count > 0)
                 {
@@ -63,7 +63,7 @@ namespace TransferData
                         // The Id column must hold Guid text. A malformed value throws, and because
                         // the catch sits outside the loop, the remaining rows are not imported.
                         Guid id = new Guid(item["Id"].ToString());//单据Id
-                        mBillTranSfer.ImportABill(id);
+                        mBillTransfer.ImportABill(id);
                     }
                     Logs.Write("TransferDataProcess处理时金额:" + SumPayAmount);
                 }
@@ -83,8 +83,8 @@ namespace TransferData
                 ((AutoResetEvent)(stateInfo)).Set();
                 // The static fields are cleared so that no bill data stays referenced between
                 // runs.
-                mGetTransferData = null;
-                mBillTranSfer = null;
+                mGetTransferBills = null;
+                mBillTransfer = null;
                 mDTable = null;
                 mDTSet = null;
             }
@@ -92,15 +92,15 @@ namespace TransferData
         /// <summary>
         /// 数据转移处理
         /// </summary>
-        public static void TransferDataProcess(DateTime mBuisnessDate)
+        public static void TransferDataProcess(DateTime mBusinessDate)
         {
             // Imports each bill for an explicit business date. This overload resets SumPayAmount
             // to zero but never adds to it.
             GetTransferBills _Get = new GetTransferBills();
-            mBillTranSfer = new BillTransfer();
+            mBillTransfer = new BillTransfer();
             try
             {
-                mDTSet = _Get.GetBillsDataByAuto(mBuisnessDate);
+                mDTSet = _Get.GetBillsDataByAuto(mBusinessDate);
                 mDTable = mDTSet.Tables[0];
                 if (mDTable.Rows.Count > 0)
                 {
@@ -108,7 +108,7 @@ namespace TransferData
                     foreach (DataRow item in mDTable.Rows)
                     {
                         Guid id = new Guid(item["Id"].ToString());//单据Id
-                        mBillTranSfer.ImportABill(id);
+                        mBillTransfer.ImportABill(id);
                     }
                 }
                 else
@@ -124,7 +124,7 @@ namespace TransferData
             finally
             {
                 _Get = null;
-                mBillTranSfer = null;
+                mBillTransfer = null;
                 mDTable = null;
                 mDTSet = null;
             }
@@ -138,9 +138,9 @@ namespace TransferData
             // overloads, this one rethrows after logging, so the caller sees the failure.
             try
             {
-                mBillTranSfer = new BillTransfer();
-                mBillTranSfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
-                mBillTranSfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
+                mBillTransfer = new BillTransfer();
+                mBillTransfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
+                mBillTransfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
                 if (mtable.Rows.Count > 0)
                 {
                     SumPayAmount = 0;
@@ -148,7 +148,7 @@ namespace TransferData
                     {
                         // item.Id is text that must parse as a Guid, or the loop stops here.
                         Guid id = new Guid(item.Id);  
-                        mBillTranSfer.ImportABill(id);
+                        mBillTransfer.ImportABill(id);
                     }
                 }
                 else
@@ -163,8 +163,8 @@ namespace TransferData
             }
             finally
             {
-                mGetTransferData = null;
-                mBillTranSfer = null;
+                mGetTransferBills = null;
+                mBillTransfer = null;
                 mDTable = null;
                 mDTSet = null;
             }

@@ -13,8 +13,8 @@ namespace TransferData
     public static class TransferProcess
     {
 
-        static GetTransferBills mGetTransferData=null;
-        static BillTransfer mBillTranSfer = null;
+        static GetTransferBills mGetTransferBills=null;
+        static BillTransfer mBillTransfer = null;
         static DataSet mDTSet = null;
         static DataTable mDTable = null;
         /// <summary>
@@ -31,13 +31,13 @@ namespace TransferData
         {
             try
             {
-                mGetTransferData = new GetTransferBills();
-                mBillTranSfer = new BillTransfer();
-                mBillTranSfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
-                mBillTranSfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
+                mGetTransferBills = new GetTransferBills();
+                mBillTransfer = new BillTransfer();
+                mBillTransfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
+                mBillTransfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
                 // The business date comes from CommonMethod.GetTransferData as text; Tables[0] is
                 // the result table built by GetBillsDataByAuto.
-                mDTSet = mGetTransferData.GetBillsDataByAuto(Convert.ToDateTime(CommonMethod.GetTransferData));
+                mDTSet = mGetTransferBills.GetBillsDataByAuto(Convert.ToDateTime(CommonMethod.GetTransferData));
                 mDTable = mDTSet.Tables[0];
                 if (mDTable.Rows.Count > 0)
                 {
@@ -48,7 +48,7 @@ namespace TransferData
                         // Each Id must be a GUID string, else the constructor throws, the
                         // remaining rows are skipped and the catch logs the error.
                         Guid mBillId = new Guid(row["Id"].ToString());
-                        mBillTranSfer.ImportABill(mBillId);
+                        mBillTransfer.ImportABill(mBillId);
                     }
                     Logs.Write("TransferDataProcess处理时金额:" + SumPayAmount);
                 }
@@ -68,8 +68,8 @@ namespace TransferData
             finally
             {
                 ((System.Threading.AutoResetEvent)stateInfo).Set();//线程状态置为终止
-                mGetTransferData = null;
-                mBillTranSfer = null;
+                mGetTransferBills = null;
+                mBillTransfer = null;
                 mDTable = null;
                 mDTSet = null;
             }
@@ -80,18 +80,18 @@ namespace TransferData
         /// <summary>
         /// 进行自动迁移账单
         /// </summary>
-        public static void TransferDataProcess(System.DateTime mBuisnessDate)
+        public static void TransferDataProcess(System.DateTime mBusinessDate)
         {
             // This local hides the static field of the same name, so the finally clears only the
             // local.
-            GetTransferBills mGetTransferData = new GetTransferBills();
-            mBillTranSfer = new BillTransfer();
-            mBillTranSfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
-            mBillTranSfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
+            GetTransferBills mGetTransferBills = new GetTransferBills();
+            mBillTransfer = new BillTransfer();
+            mBillTransfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
+            mBillTransfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
 
             try
             {
-                mDTSet = mGetTransferData.GetBillsDataByAuto(mBuisnessDate);
+                mDTSet = mGetTransferBills.GetBillsDataByAuto(mBusinessDate);
                 mDTable = mDTSet.Tables[0];
                 if (mDTable.Rows.Count > 0)
                 {
@@ -99,7 +99,7 @@ namespace TransferData
                     foreach (DataRow row in mDTable.Rows)
                     {
                         Guid mBillId = new Guid(row["Id"].ToString());
-                        mBillTranSfer.ImportABill(mBillId);
+                        mBillTransfer.ImportABill(mBillId);
                     }
                 }
                 else
@@ -113,8 +113,8 @@ namespace TransferData
             }
             finally
             {
-                mGetTransferData = null;
-                mBillTranSfer = null;
+                mGetTransferBills = null;
+                mBillTransfer = null;
                 mDTable = null;
                 mDTSet = null;
             }
@@ -130,9 +130,9 @@ namespace TransferData
             
             try
             {
-                mBillTranSfer = new BillTransfer();
-                mBillTranSfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
-                mBillTranSfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
+                mBillTransfer = new BillTransfer();
+                mBillTransfer.SourceConnectionString = CommonMethod.OriginalSqlConnection;
+                mBillTransfer.TargetConnectionString = CommonMethod.BackupSqlConnection;
                 if (mtable.Rows.Count > 0)
                 {
                     SumPayAmount = 0;
@@ -141,7 +141,7 @@ namespace TransferData
                     foreach (DAL.ImportDataSet.BillsDataTableRow row in mtable)
                     {
                         Guid mBillId = new Guid(row.Id);
-                        mBillTranSfer.ImportABill(mBillId);
+                        mBillTransfer.ImportABill(mBillId);
                     }
                 }
                 else
@@ -156,8 +156,8 @@ namespace TransferData
             }
             finally
             {
-                mGetTransferData = null;
-                mBillTranSfer = null;
+                mGetTransferBills = null;
+                mBillTransfer = null;
                 mDTable = null;
                 mDTSet = null;
             }
