@@ -65,13 +65,13 @@ namespace TransferData
                 {
                     try
                     {
-                        string[] mgs = line.Split(new char[] { ',' });
+                        string[] fields = line.Split(new char[] { ',' });
                         ImportDataSet.ImportTableRow newRow = mImDT.NewImportTableRow();
-                        newRow.TableName = mgs[0];
-                        newRow.TableType = mgs[1];
-                        newRow.ColumnName = mgs[2];
-                        newRow.ColumnType = mgs[4];
-                        newRow.ForeignTable = mgs[3];
+                        newRow.TableName = fields[0];
+                        newRow.TableType = fields[1];
+                        newRow.ColumnName = fields[2];
+                        newRow.ColumnType = fields[4];
+                        newRow.ForeignTable = fields[3];
 
                         mImDT.AddImportTableRow(newRow);
                     }
@@ -205,9 +205,9 @@ namespace TransferData
             //取出外键、置空、唯一键及排序的关系行
             DataRow[] drZwjs = mImDT.Select("TableName = '"+mTableName+ "' and ColumnType = 'FOREIGNKEY'");
             DataRow[] drSetNulls = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'SetNull'");
-            DataRow[] drUinkeys = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'UNIQUEKEY'");
+            DataRow[] drUniqueKeys = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'UNIQUEKEY'");
             DataRow[] drSorts = mImDT.Select("TableName = '" + mTableName + "' and ColumnType = 'importsort'");
-            bool isFloat = false;
+            bool isNumber = false;
 
             foreach (DataRow mDr in dt.Rows)
             {
@@ -215,18 +215,18 @@ namespace TransferData
                 {
                     foreach (DataRow drzw in drZwjs)
                     {
-                        isFloat = false;
+                        isNumber = false;
                         if(mDr[drzw["ColumnName"].ToString()] != DBNull.Value)
                         {
                             if (mDr[drzw["ColumnName"].ToString()].GetType() == typeof(Int32))
                             {
-                                isFloat = true;
+                                isNumber = true;
                             }
                             string newZwId = string.Empty;
                             // A referenced record is imported before this row so it exists when
                             // the row is inserted. An Int32 key is passed as numeric, so it is
                             // written unquoted and under IDENTITY_INSERT.
-                            int zwresult = ImportData(drzw["ForeignTable"].ToString(), true, "Id", mDr[drzw["ColumnName"].ToString()].ToString(), isFloat, out newZwId);
+                            int zwresult = ImportData(drzw["ForeignTable"].ToString(), true, "Id", mDr[drzw["ColumnName"].ToString()].ToString(), isNumber, out newZwId);
 
                             if (zwresult ==-1)
                             {
@@ -236,7 +236,7 @@ namespace TransferData
                             // repointed to that id as Int64 or Guid to match the key's kind.
                             if (zwresult == 1)
                             {
-                                if (isFloat)
+                                if (isNumber)
                                 {
                                     mDr[drzw["ColumnName"].ToString()] = Convert.ToInt64(newZwId);
                                 }
@@ -255,26 +255,26 @@ namespace TransferData
                         mDr[drsetnull["ColumnName"].ToString()] = DBNull.Value;
                     }
                 }
-                if (drUinkeys != null && drUinkeys.Length > 0)
+                if (drUniqueKeys != null && drUniqueKeys.Length > 0)
                 {
-                    foreach (DataRow druinkey in drUinkeys)
+                    foreach (DataRow drUniqueKey in drUniqueKeys)
                     {
                         // A clashing No is renumbered. Any other unique column that matches a
                         // target row makes that row the result. This returns 1 at once, so nothing
                         // more is inserted for this table.
-                        if(druinkey["ColumnName"].ToString() =="No")
+                        if(drUniqueKey["ColumnName"].ToString() =="No")
                         {
                             string newNo = string.Empty;
-                            bool req = CheckTableNo(wzTableName, mDr[druinkey["ColumnName"].ToString()].ToString(), out newNo);
+                            bool req = CheckTableNo(wzTableName, mDr[drUniqueKey["ColumnName"].ToString()].ToString(), out newNo);
                             if (req)
                             {
-                                mDr[druinkey["ColumnName"].ToString()] = newNo;
+                                mDr[drUniqueKey["ColumnName"].ToString()] = newNo;
                             }
                         }
                         else
                         {
-                            string unKey = mDr[druinkey["ColumnName"].ToString()].ToString();
-                            checkSql = CreateQueryString(wzTableName, druinkey["ColumnName"].ToString(), unKey, false);
+                            string unKey = mDr[drUniqueKey["ColumnName"].ToString()].ToString();
+                            checkSql = CreateQueryString(wzTableName, drUniqueKey["ColumnName"].ToString(), unKey, false);
                             ds = SqlHelper.ExecuteDataSet(mTargetConnectionString, checkSql);
                             if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
                             {
@@ -426,8 +426,8 @@ namespace TransferData
             string sqlString = sr.ReadToEnd();
             sr.Close();
 
-            string testbusinessdate = mBusinessDate.ToString("yyyy-MM-dd");
-            sqlString = sqlString.Replace("2015-12-11", testbusinessdate);
+            string strDate = mBusinessDate.ToString("yyyy-MM-dd");
+            sqlString = sqlString.Replace("2015-12-11", strDate);
             
             System.Data.SqlClient.SqlConnection con = new System.Data.SqlClient.SqlConnection(TargetConnectionString);
             con.Open();
@@ -517,7 +517,7 @@ namespace TransferData
             bool wzIsOk = false;
             bool wzHasChange = false;
             int wzNo = 0;
-            int wzLenth = mNo.Length;
+            int wzLength = mNo.Length;
             mNewNo = mNo;
             while(wzResult)
             {
@@ -528,7 +528,7 @@ namespace TransferData
                     wzHasChange = true;
                     wzNo = wzNo + 1;
                     mNewNo = wzNo.ToString();
-                    while(mNewNo.Length < wzLenth)
+                    while(mNewNo.Length < wzLength)
                     {
                         mNewNo = "0"+mNewNo;
                     }
@@ -553,14 +553,14 @@ namespace TransferData
             string queryStr = "SELECT MAX(bs.SerialNo) FROM dbo.Meal_Bills AS b,dbo.Meal_BalanceSerialNo AS bs "+
             " WHERE b.Id = bs.BillId AND  b.BusinessDate = '" + wzBusinessDate +"'";
             //获取当前营业日最大账号
-            object numN = SqlHelper.ExecuteScalar(mTargetConnectionString, queryStr);
-            if (numN == null || numN.ToString() == string.Empty)
+            object maxSerialNo = SqlHelper.ExecuteScalar(mTargetConnectionString, queryStr);
+            if (maxSerialNo == null || maxSerialNo.ToString() == string.Empty)
             {
                 result = wzBusinessDate.Replace("-", "") + "00001";
             }
             else
             {
-                wzBusinessDate = numN.ToString();
+                wzBusinessDate = maxSerialNo.ToString();
                 result = (Convert.ToInt64(wzBusinessDate) + 1).ToString();
             }
             return result;

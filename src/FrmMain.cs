@@ -444,14 +444,14 @@ namespace TransferData
         /// </summary>
         private void cblistboxPayment_SelectedIndexChanged(object sender, EventArgs e)
         {
-            bool bo = cblistboxPayment.GetItemChecked(cblistboxPayment.SelectedIndex);
-            if (bo)
+            bool isChecked = cblistboxPayment.GetItemChecked(cblistboxPayment.SelectedIndex);
+            if (isChecked)
             {
-                cblistboxPayment.SetItemChecked(cblistboxPayment.SelectedIndex, !bo);
+                cblistboxPayment.SetItemChecked(cblistboxPayment.SelectedIndex, !isChecked);
             }
             else
             {
-                cblistboxPayment.SetItemChecked(cblistboxPayment.SelectedIndex, !bo);
+                cblistboxPayment.SetItemChecked(cblistboxPayment.SelectedIndex, !isChecked);
             }
         }
 

@@ -559,14 +559,14 @@ namespace TransferData
         {
             // Both branches set the opposite of the current tick, so each selection change flips
             // the selected method.
-            bool bReversal = cblistboxPayment.GetItemChecked(cblistboxPayment.SelectedIndex);
-            if (bReversal)
+            bool isChecked = cblistboxPayment.GetItemChecked(cblistboxPayment.SelectedIndex);
+            if (isChecked)
             {
-                cblistboxPayment.SetItemChecked(cblistboxPayment.SelectedIndex, !bReversal);
+                cblistboxPayment.SetItemChecked(cblistboxPayment.SelectedIndex, !isChecked);
             }
             else
             {
-                cblistboxPayment.SetItemChecked(cblistboxPayment.SelectedIndex, !bReversal);
+                cblistboxPayment.SetItemChecked(cblistboxPayment.SelectedIndex, !isChecked);
             }
         }
     }
