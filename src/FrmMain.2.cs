@@ -400,6 +400,13 @@ namespace TransferData
         /// </summary>
         private void btnPreview_Click(object sender, EventArgs e)
         {
+            if (txtPayAmountLow.Text.Trim().Length <= 0 || txtPayAmountHigh.Text.Trim().Length <= 0)
+            {
+                MessageBox.Show("请设置结账金额区间", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                txtPayAmountLow.Focus();
+                return;
+            }
+
             string PayMethod = string.Empty;
             if (cblistboxPayment.Items.Count > 0)
             {
@@ -430,12 +437,6 @@ namespace TransferData
                 // Only trimmed when something was added. Substring on an empty string with length
                 // -3 would throw.
                 PayMethod = PayMethod.Substring(0, PayMethod.Length - 3);
-            }
-            if (txtPayAmountLow.Text.Trim().Length <= 0 || txtPayAmountHigh.Text.Trim().Length <= 0)
-            {
-                MessageBox.Show("请设置结账金额区间", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                txtPayAmountLow.Focus();
-                return;
             }
             FrmPreview mFrmPreview = new FrmPreview();
             mFrmPreview.IsInvoice = cbFiltrationInvoice.Checked;

@@ -476,6 +476,13 @@ namespace TransferData
         private void btnPreview_Click(object sender, EventArgs e)
         {
             //预览转移的数据
+            if (txtPayAmountLow.Text.Trim().Length <= 0 || txtPayAmountHigh.Text.Trim().Length <= 0)
+            {
+                MessageBox.Show("请设置结账金额区间", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                txtPayAmountLow.Focus();
+                return;
+            }
+
             string PayMethodIds = string.Empty;
 
             if (cblistboxPayment.Items.Count > 0)
@@ -506,13 +513,6 @@ namespace TransferData
                 // Removes the trailing separator. Example: Ids 3 and 7 give "3','7','" (8
                 // characters); Substring(0, 5) leaves "3','7".
                 PayMethodIds = PayMethodIds.Substring(0, PayMethodIds.Length - 3);
-            }
-
-            if (txtPayAmountLow.Text.Trim().Length <= 0 || txtPayAmountHigh.Text.Trim().Length <= 0)
-            {
-                MessageBox.Show("请设置结账金额区间", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                txtPayAmountLow.Focus();
-                return;
             }
 
             FrmPreview frmPreview = new FrmPreview();

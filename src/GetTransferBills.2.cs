@@ -423,8 +423,9 @@ namespace TransferData
             parameters.Add(new SqlParameter("@PayAmountHigh", payAmountHigh));
             string payMethodParams = AddPayMethodParameters(parameters, payMethods);
             // A bill with any excluded payment is left out by the NOT IN subquery. DISTINCT
-            // collapses the rows the join gives a bill with several payments. A bill with no payment rows has a NULL method, so NOT IN is not true and
-            // the bill is left out. In this table only checked-out bills are returned.
+            // collapses the rows the join gives a bill with several payments. A bill with no
+            // payment rows has a NULL method, so NOT IN is not true and the bill is left out. In
+            // this table only checked-out bills are returned.
             sqlStr = "SELECT DISTINCT a.Id,a.No,a.PayAmount,a.PayDatetime FROM dbo.Meal_Bills a LEFT JOIN dbo.Meal_PaymentList b ON a.Id = b.BillId WHERE a.IsCheckedOut = 1 AND a.BusinessDate = @BusinessDate AND a.PayAmount BETWEEN @PayAmountLow AND @PayAmountHigh AND b.PaymentMethodId NOT IN(" + payMethodParams + ")";
             sqlStr += " AND a.Id NOT IN (SELECT BillId FROM dbo.Meal_PaymentList WHERE PaymentMethodId IN (" + payMethodParams + "))";
             if (IsInvoiced == "1")
